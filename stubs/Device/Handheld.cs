@@ -24,7 +24,6 @@ namespace HandheldDevice
 
         private readonly MainLoop loop = new MainLoop();
         private readonly List<Dialog> dialogs = new List<Dialog>();
-        private readonly HashSet<Page> shown = new HashSet<Page>();
         private Page page;
 
         private Handheld()
@@ -181,7 +180,8 @@ namespace HandheldDevice
 
         private void Ask(Page sender, Dialog dialog)
         {
-            if (shown.Contains(sender))
+            // As on Android, only the page in front shows dialogs; a replaced page's are dropped.
+            if (sender == page)
             {
                 dialogs.Add(dialog);
             }
@@ -200,7 +200,6 @@ namespace HandheldDevice
             if (page != null)
             {
                 page.IsPlatformEnabled = true;
-                shown.Add(page);
                 ((IPageController)page).SendAppearing();
             }
         }

@@ -82,7 +82,7 @@ namespace G3InboundAPP.Views
 
             if (success == true)
             {
-               Correo.EnviarCorreo("info@warehouse.example", Global.Emails, "BOL for Load Notification", "BOL for Load (" + Global.Load + ") and Warehouse (JUST) is ready to print", "smtp.smtp2go.com", 25, "info@warehouse.example", "SMTP_PASSWORD", "No");
+               Correo.EnviarCorreo("info@warehouse.example", Global.Emails, "BOL for Load Notification", "BOL for Load (" + Global.Load + ") and Warehouse (JUST) is ready to print", Xamarin.Essentials.Preferences.Get("SmtpHost", "smtp.smtp2go.com"), Xamarin.Essentials.Preferences.Get("SmtpPort", 25), "info@warehouse.example", "SMTP_PASSWORD", "No");
                await DisplayAlert("SUCCESS", "Load Saved", "OK");
                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                Global.list = null;
