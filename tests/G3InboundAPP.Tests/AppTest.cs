@@ -1,9 +1,15 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
+using System.Net.Http;
 using System.Reflection;
 using G3InboundAPP;
 using G3InboundAPP.Globales;
 using HandheldDevice;
+using Microsoft.AspNetCore.Builder;
+using Syncfusion.SfDataGrid.XForms;
+using WarehouseApi;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -12,15 +18,20 @@ using Xamarin.Forms;
 namespace G3InboundAPP.Tests
 {
     /// <summary>
-    /// Each test is a fresh start of the app on the stand-in device, with empty preferences and the
-    /// session state of a new process.
+    /// Each test is a fresh start of the app on the stand-in device, with empty preferences, the
+    /// session state of a new process and a warehouse API stand-in with its seed data.
     /// </summary>
     public abstract class AppTest : IDisposable
     {
+        private const string ServerUrl = "http://127.0.0.1:44290";
         private static readonly string PreferencesFile = Path.Combine(Path.GetTempPath(), $"g3-tests-{Environment.ProcessId}.json");
+        private readonly WebApplication server;
 
         protected AppTest()
         {
+            server = Api.Build(new[] { "--urls", ServerUrl });
+            server.StartAsync().GetAwaiter().GetResult();
+            Environment.SetEnvironmentVariable("http_proxy", ServerUrl);
             Environment.SetEnvironmentVariable("PREFERENCES_FILE", PreferencesFile);
             File.Delete(PreferencesFile);
             foreach (var field in typeof(Global).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
@@ -52,9 +63,23 @@ namespace G3InboundAPP.Tests
             Device.Answer(answer);
         }
 
+        /// <summary>Asks the warehouse API stand-in directly, as a check of what the app stored.</summary>
+        protected static string Ask(string query)
+        {
+            using (var client = new HttpClient())
+            {
+                return client.GetStringAsync(ServerUrl + "/api/" + query).GetAwaiter().GetResult();
+            }
+        }
+
+        /// <summary>The rows of the page's data grid.</summary>
+        protected object[] Rows() => ((IEnumerable)Device.Find<SfDataGrid>("dataGrid").ItemsSource)?.Cast<object>().ToArray() ?? new object[0];
+
         public virtual void Dispose()
         {
             Device?.Dispose();
+            server.StopAsync().GetAwaiter().GetResult();
+            server.DisposeAsync().AsTask().GetAwaiter().GetResult();
         }
     }
 }

@@ -37,9 +37,9 @@ namespace G3InboundAPP.Views
 
         private async void btnSearch_Clicked(object sender, EventArgs e)
         {
-            // Search is only sent when at least one Entry is non-empty; with every field empty the
-            // click does nothing.
-            if (txtClient.Text == "" && txtStyle.Text == "" && txtLocation.Text == "" && txtRegUser.Text == "" && txtFechaDesde.Text == "")
+            // Search is only sent when at least one Entry is non-empty; with every field empty or
+            // untouched (null) the click does nothing.
+            if (string.IsNullOrEmpty(txtClient.Text) && string.IsNullOrEmpty(txtStyle.Text) && string.IsNullOrEmpty(txtLocation.Text) && string.IsNullOrEmpty(txtRegUser.Text) && string.IsNullOrEmpty(txtFechaDesde.Text))
             {
                 
             }
@@ -81,8 +81,7 @@ namespace G3InboundAPP.Views
                     // Quitar el último caracter '&'
                     urlWithParams = urlWithParams.TrimEnd('&');
 
-                    // The loading dialog is shown only after the URL is built. When the status
-                    // code is not a success, nothing hides it.
+                    // The loading dialog is shown only after the URL is built.
                     UserDialogs.Instance.ShowLoading("Processing");
 
                     // Realizar la consulta a la URL
@@ -106,6 +105,10 @@ namespace G3InboundAPP.Views
                         // Bind the data to the DataGrid
                         dataGrid.ItemsSource = source;
 
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    else
+                    {
                         UserDialogs.Instance.HideLoading();
                     }
                 }
