@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -27,6 +28,10 @@ namespace G3InboundAPP.Tests
         private static readonly string PreferencesFile = Path.Combine(Path.GetTempPath(), $"g3-tests-{Environment.ProcessId}.json");
         private readonly WebApplication server;
 
+        /// <summary>The session state as a new process starts with it (new lists each time).</summary>
+        private static readonly Dictionary<FieldInfo, object> SessionState =
+            typeof(Global).GetFields(BindingFlags.Static | BindingFlags.NonPublic).ToDictionary(f => f, f => f.GetValue(null));
+
         protected AppTest()
         {
             server = Api.Build(new[] { "--urls", ServerUrl });
@@ -34,11 +39,10 @@ namespace G3InboundAPP.Tests
             Environment.SetEnvironmentVariable("http_proxy", ServerUrl);
             Environment.SetEnvironmentVariable("PREFERENCES_FILE", PreferencesFile);
             File.Delete(PreferencesFile);
-            foreach (var field in typeof(Global).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+            foreach (var field in SessionState)
             {
-                field.SetValue(null, null);
+                field.Key.SetValue(null, field.Value is IList ? Activator.CreateInstance(field.Key.FieldType) : field.Value);
             }
-            typeof(Global).TypeInitializer.Invoke(null, null);
         }
 
         protected Handheld Device { get; private set; }

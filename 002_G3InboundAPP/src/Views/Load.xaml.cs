@@ -62,6 +62,10 @@ namespace G3InboundAPP.Views
             UserDialogs.Instance.ShowLoading("Processing");
             Application.Current.MainPage = new DeleteLocations();
         }
+        private void btnScan_Clicked(object sender, EventArgs e)
+        {
+            Application.Current.MainPage = new ScanLocation();
+        }
 
     }
 }

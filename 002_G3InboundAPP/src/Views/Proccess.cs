@@ -85,7 +85,8 @@ namespace G3InboundAPP.Views
                Correo.EnviarCorreo("info@warehouse.example", Global.Emails, "BOL for Load Notification", "BOL for Load (" + Global.Load + ") and Warehouse (JUST) is ready to print", Xamarin.Essentials.Preferences.Get("SmtpHost", "smtp.smtp2go.com"), Xamarin.Essentials.Preferences.Get("SmtpPort", 25), "info@warehouse.example", "SMTP_PASSWORD", "No");
                await DisplayAlert("SUCCESS", "Load Saved", "OK");
                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
-               Global.list = null;
+               Global.list.Clear();
+               Xamarin.Essentials.Preferences.Set("Load", "");
                Application.Current.MainPage = new Views.Load();
             }
          }

@@ -49,7 +49,7 @@ namespace G3InboundAPP.Views
                                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                                 // Replacing MainPage instead of pushing leaves no back stack to
                                 // return to this page.
-                                Application.Current.MainPage = new CartonQTY();
+                                Application.Current.MainPage = new ScanCostumer();
                             }
 
                             if (Result.Contains("FAIL"))
