@@ -76,6 +76,9 @@ namespace G3InboundAPP.Tests
             }
         }
 
+        /// <summary>A value of the app's session state (Globales.Global).</summary>
+        protected static T Session<T>(string name) => (T)SessionState.Keys.Single(f => f.Name == name).GetValue(null);
+
         /// <summary>The rows of the page's data grid.</summary>
         protected object[] Rows() => ((IEnumerable)Device.Find<SfDataGrid>("dataGrid").ItemsSource)?.Cast<object>().ToArray() ?? new object[0];
 

@@ -66,21 +66,21 @@ namespace G3InboundAPP.Views
         {
             try
             {
-                // These checks only reject empty fields. Format and match checks happen in the
-                // Completed handlers, so Process can run without a successful scan.
-                if (txtLocations.Text == "")
+                // These checks only reject empty or untouched fields. Format and match checks happen
+                // in the Completed handlers, so Process can run without a successful scan.
+                if (string.IsNullOrEmpty(txtLocations.Text))
                 {
                     UserDialogs.Instance.HideLoading();
                     await DisplayAlert("ERROR", "Please enter a Locations.", "OK");
                     return;
                 }
-                if (txtBOL.Text == "")
+                if (string.IsNullOrEmpty(txtBOL.Text))
                 {
                     UserDialogs.Instance.HideLoading();
                     await DisplayAlert("ERROR", "Please enter a BOL.", "OK");
                     return;
                 }
-                if (txtCartonId.Text == "")
+                if (string.IsNullOrEmpty(txtCartonId.Text))
                 {
                     UserDialogs.Instance.HideLoading();
                     await DisplayAlert("ERROR", "Please enter a Cartons Qty.", "OK");

@@ -124,6 +124,34 @@ namespace G3InboundAPP.Views
         }
 
         /// <summary>
+        /// A tapped shipment is scanned at its location (GFLScan) or onto the truck (LTScan). Both
+        /// pages read it from the session: the grid's shipments and the tapped one.
+        /// </summary>
+        private async void dataGrid_GridTapped(object sender, Syncfusion.SfDataGrid.XForms.GridTappedEventArgs e)
+        {
+            var shipment = (OutboundModel)e.RowData;
+            var action = await DisplayActionSheet("BOL " + shipment.BOL, "Cancel", null, "Scan Location", "Scan Load Truck");
+            if (action != "Scan Location" && action != "Scan Load Truck")
+            {
+                return;
+            }
+
+            var shipments = ((IEnumerable<OutboundModel>)dataGrid.ItemsSource).ToList();
+            Global.listGFL = shipments.Select(q => new GFLModel { IdOutbound = q.IdOutbound.ToString(), BOL = q.BOL, Cartons = q.Cartons ?? 0, Locations = q.Locations, Store = q.Store }).ToList();
+            Global.listInsertedGFL = shipments.Select(q => new GFLInsertedModel { IdOutboundWSH = q.IdOutbound, BOL = q.BOL, Cartons = q.Cartons ?? 0, ScannedCartons = q.TotalCartons ?? 0, Locations = q.Locations, Store = q.Store }).ToList();
+            Global.listGFLIndex = shipments.IndexOf(shipment);
+            Global.listInsertedGFLIndex = Global.listGFLIndex;
+            Global.IdOutbound = shipment.IdOutbound.ToString();
+            Global.IdOutboundWSH = shipment.IdOutbound;
+            Global.BOL = shipment.BOL;
+            Global.Store = shipment.Store;
+            Global.CartonsQTY = Convert.ToString(shipment.Cartons);
+            Global.Location = shipment.Locations;
+
+            Application.Current.MainPage = action == "Scan Location" ? (Page)new GFLScan() : new LTScan();
+        }
+
+        /// <summary>
         /// Returns null for any name not listed, and also when an Entry's Text has never been set.
         /// </summary>
         private static string GetEntryValue(string entryName)

@@ -158,7 +158,7 @@ namespace G3InboundAPP.Views
                 // already excluded above.
                 string strRegex = @"^[0-9]*$";
 
-                // Up to seven characters fails here with the location message, not a BOL message.
+                // Up to seven characters cannot be a BOL.
                 if (txtBOL.Text.Length > 7) {
 
                     if (Regex.Match(txtBOL.Text, strRegex, RegexOptions.IgnoreCase).Success)
@@ -184,7 +184,7 @@ namespace G3InboundAPP.Views
                 }
                 else
                 {
-                    await DisplayAlert("ERROR", "Incorrect Location", "OK");
+                    await DisplayAlert("ERROR", "Incorrect BOL", "OK");
                     txtBOL.Text = "";
                     txtBOL.Focus();
                 }
