@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using G3InboundAPP.Models;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -40,7 +41,7 @@ namespace WarehouseApi
                 {
                     return Fail;
                 }
-                data.Inbound.Add(new Inbound
+                data.Inbound.Add(new InboundModel
                 {
                     IdInbound = data.Inbound.Select(i => i.IdInbound).DefaultIfEmpty().Max() + 1,
                     Client = Get("Client"),

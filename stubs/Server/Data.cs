@@ -1,14 +1,15 @@
-// The warehouse web API stand-in's records, with the fields that the app reads.
+// The warehouse web API stand-in's records: the app's own models, the UPCs and the scans.
 using System.Collections.Generic;
+using G3InboundAPP.Models;
 
 namespace WarehouseApi
 {
     public class Data
     {
         public List<Upc> Upcs { get; set; }
-        public List<Inbound> Inbound { get; set; }
-        public List<Outbound> Outbound { get; set; }
-        public List<DeletedLocation> DeletedLocations { get; set; }
+        public List<InboundModel> Inbound { get; set; }
+        public List<OutboundModel> Outbound { get; set; }
+        public List<DeletedInboundItem> DeletedLocations { get; set; }
     }
 
     public class Upc
@@ -17,47 +18,6 @@ namespace WarehouseApi
         public string Style { get; set; }
         public string Color { get; set; }
         public string Size { get; set; }
-    }
-
-    public class Inbound
-    {
-        public int IdInbound { get; set; }
-        public string Client { get; set; }
-        public string Locations { get; set; }
-        public string Style { get; set; }
-        public string Color { get; set; }
-        public string Size { get; set; }
-        public int Qty { get; set; }
-        public string Coments { get; set; }
-        public string RegisterUser { get; set; }
-        public string RegisterDate { get; set; }
-    }
-
-    public class Outbound
-    {
-        public int IdOutbound { get; set; }
-        public string DIV { get; set; }
-        public string Store { get; set; }
-        public string BOL { get; set; }
-        public int? Cartons { get; set; }
-        public string Locations { get; set; }
-        public string RegisterUser { get; set; }
-        public string RegisterDate { get; set; }
-        public int? TotalCartons { get; set; }
-    }
-
-    public class DeletedLocation
-    {
-        public int IdDeletedInboundItems { get; set; }
-        public string Locations { get; set; }
-        public string Style { get; set; }
-        public string Color { get; set; }
-        public string Size { get; set; }
-        public int? Qty { get; set; }
-        public string Coments { get; set; }
-        public string Client { get; set; }
-        public string RegisterUser { get; set; }
-        public string RegisterDate { get; set; }
     }
 
     /// <summary>A location scan of an outbound shipment, and the truck-load count recorded after it.</summary>

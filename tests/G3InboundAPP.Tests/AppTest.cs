@@ -1,3 +1,5 @@
+extern alias server;
+
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,9 +12,9 @@ using G3InboundAPP.Globales;
 using HandheldDevice;
 using Microsoft.AspNetCore.Builder;
 using Syncfusion.SfDataGrid.XForms;
-using WarehouseApi;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Api = server::WarehouseApi.Api;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
