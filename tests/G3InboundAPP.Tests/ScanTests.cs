@@ -25,6 +25,15 @@ namespace G3InboundAPP.Tests
             Assert.IsType<CartonQTY>(Device.Page);
         }
 
+        /// <summary>Fills CartonQTY and taps the button (Process or Continue Scaning).</summary>
+        private void Count(string type, string packing, string cartons, string button)
+        {
+            Device.Tap(type);
+            Device.Tap(packing);
+            Device.Type("txtCartonId", cartons);
+            Device.Tap(button);
+        }
+
         private void StartScanning()
         {
             Start(User);
@@ -45,18 +54,12 @@ namespace G3InboundAPP.Tests
                 StartScanning();
                 ScanItem("A-101-05", "012345678905", "CUSTA1");
                 Assert.Equal("CUSTA1", Text("lbScannedCustomer"));
-                Device.Tap("STOCK");
-                Device.Tap("CARTONS");
-                Device.Type("txtCartonId", "12");
-                Device.Tap("Continue Scaning");
+                Count("STOCK", "CARTONS", "12", "Continue Scaning");
                 Expect("You have an inventory in process. Continue scanning for this inventory?", "yes");
                 Assert.IsType<ScanLocation>(Device.Page);
 
                 ScanItem("B-202-05", "012345678912", "CUSTB2");
-                Device.Tap("E-COM");
-                Device.Tap("BINS");
-                Device.Type("txtCartonId", "7");
-                Device.Tap("Process");
+                Count("E-COM", "BINS", "7", "Process");
                 Expect("Are you sure you want to process this load", "yes");
                 Assert.IsType<Proccess>(Device.Page);
                 Assert.Equal(2, Rows().Length);
@@ -149,10 +152,7 @@ namespace G3InboundAPP.Tests
             foreach (var upc in new[] { "012345678905", "012345678905", "012345678912" })
             {
                 ScanItem("A-101-05", upc, "CUSTA1");
-                Device.Tap("STOCK");
-                Device.Tap("CARTONS");
-                Device.Type("txtCartonId", "3");
-                Device.Tap("Process");
+                Count("STOCK", "CARTONS", "3", "Process");
                 Expect("Are you sure you want to process this load", "yes");
                 Device.Tap("Continue Scaning");
                 Expect("You have an inventory in process. Continue scanning for this inventory?", "yes");
