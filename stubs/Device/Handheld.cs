@@ -109,27 +109,27 @@ namespace HandheldDevice
         });
 
         public T Find<T>(string name) where T : Element =>
-            Elements().Where(e => NameOf(e) == name).OfType<T>().FirstOrDefault()
-            ?? throw new InvalidOperationException($"No {typeof(T).Name} named {name} on {Page.GetType().Name}");
+            Named(name) as T ?? throw new InvalidOperationException($"No {typeof(T).Name} named {name} on {Page.GetType().Name}");
 
         /// <summary>The visible elements of the page in front, in reading order.</summary>
         public IEnumerable<Element> Elements() => Visible(Page);
 
         /// <summary>The x:Name that the page (or a XAML view on it) gives the element, else null.</summary>
-        public string NameOf(Element element)
+        public string NameOf(Element element) => Names().FirstOrDefault(n => n.Element == element).Name;
+
+        /// <summary>The visible element with this x:Name, else null.</summary>
+        private Element Named(string name)
         {
-            foreach (var owner in new Element[] { Page }.Concat(Visible(Page)).Where(e => e.GetType().Assembly == Page.GetType().Assembly))
-            {
-                foreach (var field in owner.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
-                {
-                    if (ReferenceEquals(field.GetValue(owner), element))
-                    {
-                        return field.Name;
-                    }
-                }
-            }
-            return null;
+            var visible = Elements().ToList();
+            return Names().Where(n => n.Name == name && visible.Contains(n.Element)).Select(n => n.Element).FirstOrDefault();
         }
+
+        /// <summary>The fields that XAML generates for x:Name on the page and on the app's views in it.</summary>
+        private IEnumerable<(string Name, Element Element)> Names() =>
+            new Element[] { Page }.Concat(Visible(Page)).Where(e => e.GetType().Assembly == Page.GetType().Assembly)
+                .SelectMany(owner => owner.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Select(field => (Name: field.Name, Element: field.GetValue(owner) as Element)))
+                .Where(n => n.Element != null);
 
         void IUserDialogs.ShowLoading(string title) => Loading = title ?? "";
 
@@ -172,8 +172,7 @@ namespace HandheldDevice
 
         private Element FindTappable(string nameOrText, int nth)
         {
-            var named = Elements().FirstOrDefault(e => NameOf(e) == nameOrText);
-            return named
+            return Named(nameOrText)
                 ?? Elements().Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText).Skip(nth - 1).FirstOrDefault()
                 ?? throw new InvalidOperationException($"Nothing named or showing '{nameOrText}' on {Page.GetType().Name}");
         }
