@@ -104,8 +104,8 @@ namespace HandheldDevice
         public void Answer(string button) => Act(() =>
         {
             var dialog = Dialog ?? throw new InvalidOperationException("No dialog is open");
-            dialogs.Remove(dialog);
             dialog.Answer(button);
+            dialogs.Remove(dialog);
         });
 
         public T Find<T>(string name) where T : Element =>
