@@ -5,6 +5,12 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 mkdir -p .run
+
+# The mail stand-in: Debian's aiosmtpd.
+if ! /usr/bin/python3 -c "import aiosmtpd" 2>/dev/null; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq python3-aiosmtpd >/dev/null
+fi
 dotnet build G3InboundAPP.slnx -v q -nologo >/dev/null
 
 dotnet stubs/Server/bin/Debug/net10.0/WarehouseApi.dll >.run/server.log 2>&1 &
