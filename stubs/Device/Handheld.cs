@@ -115,18 +115,18 @@ namespace HandheldDevice
         public IEnumerable<Element> Elements() => Visible(Page);
 
         /// <summary>The x:Name that the page (or a XAML view on it) gives the element, else null.</summary>
-        public string NameOf(Element element) => Names().FirstOrDefault(n => n.Element == element).Name;
+        public string NameOf(Element element) => Names(Elements()).FirstOrDefault(n => n.Element == element).Name;
 
         /// <summary>The visible element with this x:Name, else null.</summary>
         private Element Named(string name)
         {
             var visible = Elements().ToList();
-            return Names().Where(n => n.Name == name && visible.Contains(n.Element)).Select(n => n.Element).FirstOrDefault();
+            return Names(visible).Where(n => n.Name == name && visible.Contains(n.Element)).Select(n => n.Element).FirstOrDefault();
         }
 
-        /// <summary>The fields that XAML generates for x:Name on the page and on the app's views in it.</summary>
-        private IEnumerable<(string Name, Element Element)> Names() =>
-            new Element[] { Page }.Concat(Visible(Page)).Where(e => e.GetType().Assembly == Page.GetType().Assembly)
+        /// <summary>The fields that XAML generates for x:Name on the page and on the app's views among these elements.</summary>
+        private IEnumerable<(string Name, Element Element)> Names(IEnumerable<Element> elements) =>
+            new Element[] { Page }.Concat(elements).Where(e => e.GetType().Assembly == Page.GetType().Assembly)
                 .SelectMany(owner => owner.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Select(field => (Name: field.Name, Element: field.GetValue(owner) as Element)))
                 .Where(n => n.Element != null);
