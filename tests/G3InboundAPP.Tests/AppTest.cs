@@ -7,10 +7,14 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using G3InboundAPP;
 using G3InboundAPP.Globales;
 using HandheldDevice;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Logging;
 using Syncfusion.SfDataGrid.XForms;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -29,6 +33,7 @@ namespace G3InboundAPP.Tests
         private const string ServerUrl = "http://127.0.0.1:44290";
         private static readonly string PreferencesFile = Path.Combine(Path.GetTempPath(), $"g3-tests-{Environment.ProcessId}.json");
         private readonly WebApplication server;
+        private WebApplication outage;
 
         /// <summary>The session state as a new process starts with it (new lists each time).</summary>
         private static readonly Dictionary<FieldInfo, object> SessionState =
@@ -81,6 +86,34 @@ namespace G3InboundAPP.Tests
         /// <summary>A value of the app's session state (Globales.Global).</summary>
         protected static T Session<T>(string name) => (T)SessionState.Keys.Single(f => f.Name == name).GetValue(null);
 
+        /// <summary>The warehouse API goes down: from now on its address answers 503 to every request.</summary>
+        protected void Outage()
+        {
+            // Off the device's main thread, whose loop runs only while the device acts.
+            Task.Run(async () =>
+            {
+                await server.StopAsync();
+                var builder = WebApplication.CreateBuilder(new[] { "--urls", ServerUrl });
+                builder.Logging.SetMinimumLevel(LogLevel.Warning);
+                outage = builder.Build();
+                outage.Run(context => { context.Response.StatusCode = StatusCodes.Status503ServiceUnavailable; return Task.CompletedTask; });
+                await outage.StartAsync();
+            }).GetAwaiter().GetResult();
+        }
+
+        /// <summary>The page in front, held weakly, so that a test can check that the app lets it go.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected WeakReference Hold() => new WeakReference(Device.Page);
+
+        /// <summary>True once nothing holds the page any more (an event handler would).</summary>
+        protected static bool Released(WeakReference page)
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            return !page.IsAlive;
+        }
+
         /// <summary>The rows of the page's data grid.</summary>
         protected object[] Rows() => ((IEnumerable)Device.Find<SfDataGrid>("dataGrid").ItemsSource)?.Cast<object>().ToArray() ?? new object[0];
 
@@ -89,6 +122,8 @@ namespace G3InboundAPP.Tests
             Device?.Dispose();
             server.StopAsync().GetAwaiter().GetResult();
             server.DisposeAsync().AsTask().GetAwaiter().GetResult();
+            outage?.StopAsync().GetAwaiter().GetResult();
+            outage?.DisposeAsync().AsTask().GetAwaiter().GetResult();
         }
     }
 }

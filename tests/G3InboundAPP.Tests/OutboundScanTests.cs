@@ -86,6 +86,18 @@ namespace G3InboundAPP.Tests
         }
 
         [Fact]
+        public void AScanWhileTheServerIsDownHidesTheLoadingIndicator()
+        {
+            Start();
+            TapShipment("S100", 1, "Scan Location");
+            Outage();
+            Scan("A-101-01", "40010001", "20");
+
+            Assert.IsType<GFLScan>(Device.Page);
+            Assert.Null(Device.Loading);
+        }
+
+        [Fact]
         public void CancelLeavesTheOutboundSearch()
         {
             Start();
@@ -120,6 +132,19 @@ namespace G3InboundAPP.Tests
             Device.Type("txtBOL", "40010001");
             Device.Tap("Process");
             Expect("Please enter a Cartons Qty.");
+            Device.Type("txtCartonId", "1x");
+            Device.Tap("Process");
+            Assert.Equal("ERROR", Device.Dialog?.Title);
+            Device.Answer("OK");
+            Assert.Null(Device.Loading);
+            Device.Type("txtCartonId", "20");
+            Device.Type("txtBOL", "40010002");
+            Device.Tap("Process");
+            Expect("Incorrect BOL");
+            Device.Type("txtBOL", "40010001");
+            Device.Type("txtLocations", "A-101-02");
+            Device.Tap("Process");
+            Expect("Incorrect Location");
             Assert.Contains("\"TotalCartons\":0", Ask("GetOutboundByFilters?Style=40010001"));
 
             Device.Tap("Reset");
@@ -145,6 +170,10 @@ namespace G3InboundAPP.Tests
             Device.Type("txtBOL", "40030001");
             Device.Tap("Process");
             Expect("Please enter a Cartons Qty.");
+            Device.Type("txtCartonId", "5");
+            Device.Type("txtBOL", "40010001");
+            Device.Tap("Process");
+            Expect("Incorrect BOL");
 
             Device.Tap("Reset");
             Assert.IsType<GFL>(Device.Page);

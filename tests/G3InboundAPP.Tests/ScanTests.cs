@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using G3InboundAPP.Models;
 using G3InboundAPP.Views;
@@ -141,8 +142,60 @@ namespace G3InboundAPP.Tests
             Assert.IsType<CartonQTY>(Device.Page);
             Assert.Equal("", Preferences.Get("Load", ""));
 
+            Device.Type("txtCartonId", "1.5");
+            Device.Tap("Continue Scaning");
+            Assert.Equal("ERROR", Device.Dialog?.Title);
+            Device.Answer("OK");
+            Assert.IsType<CartonQTY>(Device.Page);
+            Assert.Empty(Session<List<LoadModel>>("list"));
+
             Device.Tap("Reset");
             Assert.IsType<ScanLocation>(Device.Page);
+        }
+
+        [Fact]
+        public void ScanPagesThatWereLeftAreLetGo()
+        {
+            StartScanning();
+            var scanLocation = Hold();
+            Device.Tap("Go To Process");
+            var process = Hold();
+            Device.Tap("Continue Scaning");
+            Device.Type("txtCartonId", "A-101-05");
+            Device.Complete("txtCartonId");
+            var scanUpc = Hold();
+            Device.Type("txtUPC", "012345678905");
+            Device.Complete("txtUPC");
+
+            Assert.True(Released(scanLocation));
+            Assert.True(Released(process));
+            Assert.True(Released(scanUpc));
+        }
+
+        [Fact]
+        public void ASendKeepsTheItemsThatTheServerRefusesForTheNextSend()
+        {
+            using (var mail = new MailServer(2527))
+            {
+                Preferences.Set("SmtpHost", "127.0.0.1");
+                Preferences.Set("SmtpPort", mail.Port);
+                Preferences.Set("Load", JsonConvert.SerializeObject(new[]
+                {
+                    new LoadModel { Location = "A-101-07", UPC = "012345678905", Units = 4 },
+                    new LoadModel { Location = "A-101-08", UPC = "", Units = 2 },
+                }));
+                StartScanning();
+                Expect("You have an inventory in process. Continue scanning for this inventory?", "no");
+                Device.Tap("SEND");
+                Expect("Load Not Saved");
+                Expect("Load Saved");
+                Assert.IsType<Load>(Device.Page);
+                Assert.Contains("\"Qty\":4", Inbound("A-101-07"));
+
+                Device.Tap("SCAN INVENTORY");
+                Expect("You have an inventory in process. Continue scanning for this inventory?", "no");
+                Assert.Equal(new object[] { "A-101-08" }, Rows().Select(r => r.GetType().GetProperty("Location").GetValue(r)));
+            }
         }
 
         [Fact]
@@ -177,6 +230,12 @@ namespace G3InboundAPP.Tests
             Expect("Load Not Saved");
             Assert.IsType<Proccess>(Device.Page);
             Assert.Null(Device.Loading);
+
+            Outage();
+            Device.Tap("SEND");
+            Expect("Load Not Saved");
+            Assert.Null(Device.Loading);
+            Assert.Single(Rows());
         }
     }
 }

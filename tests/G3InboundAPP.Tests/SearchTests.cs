@@ -24,6 +24,21 @@ namespace G3InboundAPP.Tests
         }
 
         [Fact]
+        public void SearchPagesThatWereLeftAreLetGo()
+        {
+            Start();
+            Device.Tap("INBOUND");
+            var inbound = Hold();
+            Device.Tap("Clear");
+            Device.Tap("DELETED LOCATIONS");
+            var deletedLocations = Hold();
+            Device.Tap("Clear");
+
+            Assert.True(Released(inbound));
+            Assert.True(Released(deletedLocations));
+        }
+
+        [Fact]
         public void InboundSearchShowsTheMatchingRecordsAndDateToNarrowsThem()
         {
             Start();

@@ -271,6 +271,20 @@ namespace G3InboundAPP.Views
             {
                 comentario = Global.Store + " " + ((Syncfusion.XForms.Buttons.SfRadioButton)radioGroup.CheckedItem).Text + " - " + ((Syncfusion.XForms.Buttons.SfRadioButton)radioGroup2.CheckedItem).Text + "   " + System.DateTime.Now.ToString("MM-dd-yyyy") + "   LOAD: " + Global.Load;
 
+                // A quantity that is not a whole number is shown as an error, as Process does,
+                // and nothing is added.
+                int units;
+                try
+                {
+                    units = Convert.ToInt32(txtCartonId.Text);
+                }
+                catch (Exception ex)
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await DisplayAlert("ERROR", ex.Message, "OK");
+                    return;
+                }
+
                 Global.CartonsQTY = txtCartonId.Text;
                 Global.rdb = ((Syncfusion.XForms.Buttons.SfRadioButton)radioGroup.CheckedItem).Text;
 
@@ -287,7 +301,7 @@ namespace G3InboundAPP.Views
                     Color = Global.Color,
                     Size = Global.Size,
                     Store = Global.Store,
-                    Units = Convert.ToInt32(txtCartonId.Text),
+                    Units = units,
                     Coments = comentario,
                     Client = "CyneZo",
                     RegisterUser = Global.Username,

@@ -17,9 +17,6 @@ namespace G3InboundAPP.Views
         public DeleteLocations()
         {
             InitializeComponent();
-            // This handler is never removed, so every new instance of this page adds another
-            // subscription and each change raises one alert per instance.
-            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             // Dismisses any loader still showing from the page that navigated here.
             UserDialogs.Instance.HideLoading();
 
@@ -27,8 +24,15 @@ namespace G3InboundAPP.Views
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            // The page hears network changes only while it shows.
+            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             UserDialogs.Instance.HideLoading();
             txtClient.Focus();
+        }
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
         }
         void Connectivity_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
         {

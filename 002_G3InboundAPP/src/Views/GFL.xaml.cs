@@ -20,9 +20,6 @@ namespace G3InboundAPP.Views
         public GFL()
         {
             InitializeComponent();
-            // Each new page instance subscribes, and every network change shows an alert whether
-            // it was a loss or a return.
-            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             UserDialogs.Instance.HideLoading();
 
         }
@@ -30,11 +27,20 @@ namespace G3InboundAPP.Views
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            // While the page shows, every network change shows an alert whether it was a loss or
+            // a return.
+            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             
             // Hides any loader left open by the page that navigated here.
             UserDialogs.Instance.HideLoading();
             // Puts the cursor in the Client box so typing can start right away.
             txtClient.Focus();
+        }
+
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
         }
 
         void Connectivity_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)

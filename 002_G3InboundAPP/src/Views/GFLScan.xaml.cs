@@ -66,12 +66,19 @@ namespace G3InboundAPP.Views
         {
             try
             {
-                // These checks only reject empty or untouched fields. Format and match checks happen
-                // in the Completed handlers, so Process can run without a successful scan.
+                // These checks reject empty or untouched fields, and a location or BOL other than
+                // the shipment's, whether or not its entry was completed. Format checks happen in
+                // the Completed handlers.
                 if (string.IsNullOrEmpty(txtLocations.Text))
                 {
                     UserDialogs.Instance.HideLoading();
                     await DisplayAlert("ERROR", "Please enter a Locations.", "OK");
+                    return;
+                }
+                if (txtLocations.Text != Globales.Global.Location)
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await DisplayAlert("ERROR", "Incorrect Location", "OK");
                     return;
                 }
                 if (string.IsNullOrEmpty(txtBOL.Text))
@@ -80,13 +87,22 @@ namespace G3InboundAPP.Views
                     await DisplayAlert("ERROR", "Please enter a BOL.", "OK");
                     return;
                 }
+                if (txtBOL.Text != Globales.Global.BOL)
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await DisplayAlert("ERROR", "Incorrect BOL", "OK");
+                    return;
+                }
                 if (string.IsNullOrEmpty(txtCartonId.Text))
                 {
                     UserDialogs.Instance.HideLoading();
                     await DisplayAlert("ERROR", "Please enter a Cartons Qty.", "OK");
                     return;
                 }
-                // The loading overlay is shown only after the empty-field checks pass. Every path
+                // A quantity that is not a whole number throws here and reaches the catch below,
+                // before anything is sent.
+                int scannedCartons = Convert.ToInt32(txtCartonId.Text);
+                // The loading overlay is shown only after these checks pass. Every path
                 // that ends this attempt hides it again.
                 UserDialogs.Instance.ShowLoading("Processing");
                 // Status is always sent as LT, matching the Status stored in the session report
@@ -100,7 +116,8 @@ namespace G3InboundAPP.Views
                 {
                     string content = await response.Content.ReadAsStringAsync().ConfigureAwait(true);
                     // Braces, quotes and brackets are stripped so the reply can be tested with a
-                    // plain substring search for OK or FAIL instead of being parsed as JSON.
+                    // plain substring search for OK instead of being parsed as JSON. Any other reply,
+                    // FAIL among them, is a failure.
                     string clean = content.Replace("{", "")
                          .Replace("}", "")
                          .Replace("\"", "")
@@ -132,27 +149,30 @@ namespace G3InboundAPP.Views
                             Store = Globales.Global.listGFL[Globales.Global.listGFLIndex].Store,
                             BOL = Globales.Global.listGFL[Globales.Global.listGFLIndex].BOL,
                             Cartons = Globales.Global.listGFL[Globales.Global.listGFLIndex].Cartons,
-                            ScannedCartons = Convert.ToInt32(txtCartonId.Text),
-                            Diferencia = Globales.Global.listGFL[Globales.Global.listGFLIndex].Cartons >= Convert.ToInt32(txtCartonId.Text) ? Globales.Global.listGFL[Globales.Global.listGFLIndex].Cartons - Convert.ToInt32(txtCartonId.Text) : Math.Abs(Globales.Global.listGFL[Globales.Global.listGFLIndex].Cartons - Convert.ToInt32(txtCartonId.Text)),
+                            ScannedCartons = scannedCartons,
+                            Diferencia = Globales.Global.listGFL[Globales.Global.listGFLIndex].Cartons >= scannedCartons ? Globales.Global.listGFL[Globales.Global.listGFLIndex].Cartons - scannedCartons : Math.Abs(Globales.Global.listGFL[Globales.Global.listGFLIndex].Cartons - scannedCartons),
                             Locations = Globales.Global.listGFL[Globales.Global.listGFLIndex].Locations,
                             Status = "LT",
                             User = Globales.Global.Username
                         });
                         // The shipment leaves the list only when the entered count meets or
                         // exceeds CartonsQTY. For example, CartonsQTY "20" with 20 or 21 entered
-                        // removes it, but 19 keeps it for another pass. A non-numeric value throws
-                        // and reaches the catch below.
-                        if (Convert.ToInt32(Globales.Global.CartonsQTY) <= Convert.ToInt32(txtCartonId.Text))
+                        // removes it, but 19 keeps it for another pass.
+                        if (Convert.ToInt32(Globales.Global.CartonsQTY) <= scannedCartons)
                         {
                             Globales.Global.listGFL.RemoveAt(Globales.Global.listGFLIndex);
                         }
                         Application.Current.MainPage = new GFL();
                     }
-                    if (clean.Contains("FAIL"))
+                    else
                     {
                         UserDialogs.Instance.HideLoading();
                         await DisplayAlert("ERROR", "Outbound Location Not Processed", "OK");
                     }
+                }
+                else
+                {
+                    UserDialogs.Instance.HideLoading();
                 }
             }
             catch (Exception ex)

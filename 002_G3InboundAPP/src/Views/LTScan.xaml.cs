@@ -42,12 +42,17 @@ namespace G3InboundAPP.Views
         {
             try
             {
-                // The typed BOL is only required to be non-empty here; its match against
-                // Global.BOL is checked only when the BOL entry is completed.
+                // The typed BOL must match Global.BOL here too, whether or not the BOL entry was
+                // completed; its format is checked only when the entry is completed.
                 if (string.IsNullOrEmpty(txtBOL.Text))
                 {
                     UserDialogs.Instance.HideLoading();
                     await DisplayAlert("ERROR", "Please enter a BOL.", "OK");
+                }
+                else if (txtBOL.Text != Global.BOL)
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await DisplayAlert("ERROR", "Incorrect BOL", "OK");
                 }
                 else if (string.IsNullOrEmpty(txtCartonId.Text))
                 {
@@ -56,6 +61,10 @@ namespace G3InboundAPP.Views
                 }
                 else
                 {
+                    // The entry allows any text up to four characters despite its numeric
+                    // keyboard, so non-digit input makes Convert.ToInt32 throw a FormatException
+                    // before anything is sent, which the catch below shows as an alert.
+                    int scannedCartons = Convert.ToInt32(txtCartonId.Text);
                     UserDialogs.Instance.ShowLoading("Processing");
                     var response = new Uri($"http://inbound-server.example:44290/api/LTUpdateBOLbyWMS?IdOutboundWSH=" + Global.IdOutboundWSH + "&ScannedCarton=" + txtCartonId.Text);
                     var httpClient = new HttpClient();
@@ -64,8 +73,7 @@ namespace G3InboundAPP.Views
                     {
                         var result = await response2.Content.ReadAsStringAsync();
                         // Braces, quotes and brackets are stripped so the body can be matched by
-                        // substring; a body holding both "OK" and "FAIL" takes both branches
-                        // below.
+                        // substring; a body without "OK" is a failure.
                         var clean = result.Replace("{", "").Replace("}", "").Replace("\"", "").Replace("[", "").Replace("]", "");
                         if (clean.Contains("OK"))
                         {
@@ -80,15 +88,11 @@ namespace G3InboundAPP.Views
                                         item.Store = Global.listInsertedGFL[Global.listInsertedGFLIndex].Store;
                                         item.BOL = Global.listInsertedGFL[Global.listInsertedGFLIndex].BOL;
                                         item.Cartons = Global.listInsertedGFL[Global.listInsertedGFLIndex].Cartons;
-                                        // The entry allows any text up to four characters despite
-                                        // its numeric keyboard, so non-digit input makes
-                                        // Convert.ToInt32 throw a FormatException, which the catch
-                                        // below shows as an alert.
-                                        item.ScannedCartons = Convert.ToInt32(txtCartonId.Text);
+                                        item.ScannedCartons = scannedCartons;
                                         // Positive when fewer cartons were counted than expected,
                                         // negative when more: 50 expected and 47 counted gives 3,
                                         // 52 counted gives -2.
-                                        item.Diferencia = (Global.listInsertedGFL[Global.listInsertedGFLIndex].Cartons - Convert.ToInt32(txtCartonId.Text));
+                                        item.Diferencia = (Global.listInsertedGFL[Global.listInsertedGFLIndex].Cartons - scannedCartons);
                                         item.Locations = Global.listInsertedGFL[Global.listInsertedGFLIndex].Locations;
                                         item.Status = "LT";
                                         item.User = Global.Username;
@@ -100,7 +104,7 @@ namespace G3InboundAPP.Views
                                         Global.listInsertedGFL.RemoveAt(Global.listInsertedGFLIndex);
                                         App.Current.MainPage = new LT();
                                     }
-                                    if (clean.Contains("FAIL"))
+                                    else
                         {
                             UserDialogs.Instance.HideLoading();
                             await DisplayAlert("ERROR", "Outbound Pallet Not Processed", "OK");
@@ -109,7 +113,7 @@ namespace G3InboundAPP.Views
                     else
                     {
                         // A non-success status hides the loading indicator without showing any
-                        // message, and an OK body with neither "OK" nor "FAIL" leaves it showing.
+                        // message.
                         UserDialogs.Instance.HideLoading();
                     }
                 }

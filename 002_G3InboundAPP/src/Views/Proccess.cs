@@ -15,7 +15,6 @@ namespace G3InboundAPP.Views
       {
          InitializeComponent();
 
-         Xamarin.Essentials.Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
          LocationsData();
       }
 
@@ -33,8 +32,15 @@ namespace G3InboundAPP.Views
 
       protected override void OnAppearing()
       {
+         Xamarin.Essentials.Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
          LocationsData();
          base.OnAppearing();
+      }
+
+      protected override void OnDisappearing()
+      {
+         Xamarin.Essentials.Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+         base.OnDisappearing();
       }
 
       public void LocationsData()
@@ -58,7 +64,8 @@ namespace G3InboundAPP.Views
             Acr.UserDialogs.UserDialogs.Instance.ShowLoading("Processing");
             var success = false;
 
-            foreach (var item in Global.list)
+            // Each item that the server saves leaves the list; the others stay to be sent again.
+            foreach (var item in Global.list.ToList())
             {
                var uri = new Uri("http://remote.warehouse.example:44290/api/InsertLoad?Location=" + QueryValue(item.Location.ToUpper()) + "&Client=Demo-Client&Store=" + QueryValue(item.Store) + "&UPC=" + QueryValue(item.UPC) + "&Style=" + QueryValue(item.Style) + "&Color=" + QueryValue(item.Color) + "&Size=" + QueryValue(item.Size) + "&Coments=" + QueryValue(item.Coments) + "&CartonQTY=" + QueryValue(item.Units.ToString()) + "&BOL=" + QueryValue(item.BOL) + "&LoadNumber=" + QueryValue(item.LoadNumber) + "&Door=" + QueryValue(item.DoorNumber) + "&TralierNumber=" + QueryValue(item.TralierNumber) + "&SealNumber=" + QueryValue(item.SealNumber) + "&Usuario=" + QueryValue(Global.Username));
                var client = new HttpClient();
@@ -70,13 +77,18 @@ namespace G3InboundAPP.Views
                   if (results.Contains("OK"))
                   {
                      success = true;
+                     Global.list.Remove(item);
                   }
-
-                  if (results.Contains("FAIL"))
+                  else
                   {
                      Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                      await DisplayAlert("ERROR", "Load Not Saved", "OK");
                   }
+               }
+               else
+               {
+                  Acr.UserDialogs.UserDialogs.Instance.HideLoading();
+                  await DisplayAlert("ERROR", "Load Not Saved", "OK");
                }
             }
 
@@ -85,8 +97,7 @@ namespace G3InboundAPP.Views
                Correo.EnviarCorreo("info@warehouse.example", Global.Emails, "BOL for Load Notification", "BOL for Load (" + Global.Load + ") and Warehouse (JUST) is ready to print", Xamarin.Essentials.Preferences.Get("SmtpHost", "smtp.smtp2go.com"), Xamarin.Essentials.Preferences.Get("SmtpPort", 25), "info@warehouse.example", "SMTP_PASSWORD", "No");
                await DisplayAlert("SUCCESS", "Load Saved", "OK");
                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
-               Global.list.Clear();
-               Xamarin.Essentials.Preferences.Set("Load", "");
+               Xamarin.Essentials.Preferences.Set("Load", Newtonsoft.Json.JsonConvert.SerializeObject(Global.list));
                Application.Current.MainPage = new Views.Load();
             }
          }

@@ -16,7 +16,6 @@ namespace G3InboundAPP.Views
         public ScanLocation()
         {
             InitializeComponent();
-            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             txtCartonId.Focus();
             // LoadSaved is async void, so the constructor returns before the saved session is read
             // or the prompt is answered.
@@ -65,8 +64,15 @@ namespace G3InboundAPP.Views
 
         protected override void OnAppearing()
         {
+            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             txtCartonId.Focus();
             base.OnAppearing();
+        }
+
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
         }
 
         private async void txtCartonId_Completed(object sender, EventArgs e)

@@ -85,7 +85,6 @@ namespace G3InboundAPP.Views
         public ScanUPC()
         {
             InitializeComponent();
-            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             txtUPC.Focus();
         }
 
@@ -102,8 +101,15 @@ namespace G3InboundAPP.Views
         }
         protected override void OnAppearing()
         {
+            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             txtUPC.Focus();
             base.OnAppearing();
+        }
+
+        protected override void OnDisappearing()
+        {
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            base.OnDisappearing();
         }
 
         protected override bool OnBackButtonPressed()
