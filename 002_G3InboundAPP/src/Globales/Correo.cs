@@ -18,18 +18,17 @@ namespace G3InboundAPP.Globales
         {
             MailMessage email = new MailMessage();
             email.From = new MailAddress(origen);
-            try
+            // Recipients are separated by ';'. An address that fails to parse, such as an empty
+            // entry left by a trailing ';', is skipped, and the addresses after it are still added.
+            foreach (string correo in destinos.Split(';'))
             {
-                // Recipients are separated by ';'. The first address that fails to parse, such as
-                // an empty entry left by a trailing ';', ends the loop. Addresses before it stay
-                // and the rest are skipped.
-                foreach (string correo in destinos.Split(';'))
+                try
                 {
                     email.To.Add(new MailAddress(correo));
                 }
+                catch (Exception)
+                { }
             }
-            catch (Exception)
-            { }
             email.Priority = MailPriority.High;
             email.IsBodyHtml = true;
             email.Subject = asunto;

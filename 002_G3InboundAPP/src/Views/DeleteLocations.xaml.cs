@@ -84,9 +84,9 @@ namespace G3InboundAPP.Views
                     {
                         UserDialogs.Instance.ShowLoading("Processing");
 
-                        // Field values go into the query unescaped, so a value holding '&', '#' or
-                        // '=' changes which parameters the service receives.
-                        var baseUri = new Uri($"http://warehouse-api.example:44290/api/GetDeletedLocations?Client={Client}&Style={Style}&Color={Color}&Size={Size}&Location={Location}");
+                        // Field values are escaped, so a value holding '&', '#' or '=' cannot change
+                        // which parameters the service receives.
+                        var baseUri = new Uri($"http://warehouse-api.example:44290/api/GetDeletedLocations?Client={Uri.EscapeDataString(Client)}&Style={Uri.EscapeDataString(Style)}&Color={Uri.EscapeDataString(Color)}&Size={Uri.EscapeDataString(Size)}&Location={Uri.EscapeDataString(Location)}");
                       
                        
                         using (var client = new HttpClient())
@@ -126,7 +126,7 @@ namespace G3InboundAPP.Views
 
                         // Color is left out of the query entirely when blank, rather than sent as
                         // an empty value; the other four fields are always sent, even when empty.
-                        var baseUri = new Uri($"http://warehouse-api.example:44290/api/GetDeletedLocations?Client={Client}&Style={Style}&Size={Size}&Location={Location}");
+                        var baseUri = new Uri($"http://warehouse-api.example:44290/api/GetDeletedLocations?Client={Uri.EscapeDataString(Client)}&Style={Uri.EscapeDataString(Style)}&Size={Uri.EscapeDataString(Size)}&Location={Uri.EscapeDataString(Location)}");
 
 
                         using (var client = new HttpClient())

@@ -86,13 +86,13 @@ namespace G3InboundAPP.Views
                     // query ends at FechaDesde and the service gets no upper date.
                     if (txtFechaHasta.Text == "" || txtFechaHasta.Text == null)
                     {
-                        // Box values go into the query string exactly as typed. Empty boxes are
-                        // still sent as empty parameters, e.g. "Client=&Style=ABC".
+                        // Box values go into the query string escaped. Empty boxes are still sent
+                        // as empty parameters, e.g. "Client=&Style=ABC".
                         var uri = new Uri("http://inbound-api.example:44290/api/GetInboundByFilters?" +
-                                          "Client=" + txtClient.Text + "&Style=" + txtStyle.Text + "&Color=" +
-                                          txtColor.Text + "&" +
-                                          "Size=" + txtSize.Text + "&Location=" + txtLocation.Text + "&RegUser=" +
-                                          txtRegUser.Text + "&FechaDesde=" + txtFechaDesde.Text);
+                                          "Client=" + QueryValue(txtClient.Text) + "&Style=" + QueryValue(txtStyle.Text) + "&Color=" +
+                                          QueryValue(txtColor.Text) + "&" +
+                                          "Size=" + QueryValue(txtSize.Text) + "&Location=" + QueryValue(txtLocation.Text) + "&RegUser=" +
+                                          QueryValue(txtRegUser.Text) + "&FechaDesde=" + QueryValue(txtFechaDesde.Text));
                         var client = new HttpClient();
                         var response = await client.GetAsync(uri);
                         // On a non-success status only the loader is hidden. The grid keeps
@@ -123,11 +123,11 @@ namespace G3InboundAPP.Views
                     else
                     {
                         var uri = new Uri("http://inbound-api.example:44290/api/GetInboundByFilters?" +
-                                          "Client=" + txtClient.Text + "&Style=" + txtStyle.Text + "&Color=" +
-                                          txtColor.Text + "&" +
-                                          "Size=" + txtSize.Text + "&Location=" + txtLocation.Text + "&RegUser=" +
-                                          txtRegUser.Text + "&FechaDesde=" + txtFechaDesde.Text + "&FechaHasta=" +
-                                          txtFechaHasta.Text);
+                                          "Client=" + QueryValue(txtClient.Text) + "&Style=" + QueryValue(txtStyle.Text) + "&Color=" +
+                                          QueryValue(txtColor.Text) + "&" +
+                                          "Size=" + QueryValue(txtSize.Text) + "&Location=" + QueryValue(txtLocation.Text) + "&RegUser=" +
+                                          QueryValue(txtRegUser.Text) + "&FechaDesde=" + QueryValue(txtFechaDesde.Text) + "&FechaHasta=" +
+                                          QueryValue(txtFechaHasta.Text));
                         var client = new HttpClient();
                         var response = await client.GetAsync(uri);
                         if (response.IsSuccessStatusCode)
@@ -165,5 +165,10 @@ namespace G3InboundAPP.Views
             }
 
                }
+
+        private static string QueryValue(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
+        }
     }
 }
