@@ -8,13 +8,13 @@ namespace G3InboundAPP.Controls
 	{
 		public BorderlessEditor()
 		{
-			this.TextChanged += ExtendableEditor_TextChanged;
+			this.TextChanged += BorderlessEditor_TextChanged;
 		}
 
 		/// <summary>
 		/// Measuring again on each text change lets the layout resize the editor to fit its text.
 		/// </summary>
-		private void ExtendableEditor_TextChanged(object sender, TextChangedEventArgs e)
+		private void BorderlessEditor_TextChanged(object sender, TextChangedEventArgs e)
 		{
 			this.InvalidateMeasure();
 		}

@@ -86,19 +86,19 @@ namespace G3InboundAPP.Views
 
                         // Field values are escaped, so a value holding '&', '#' or '=' cannot change
                         // which parameters the service receives.
-                        var baseUri = new Uri($"http://warehouse-api.example:44290/api/GetDeletedLocations?Client={Uri.EscapeDataString(Client)}&Style={Uri.EscapeDataString(Style)}&Color={Uri.EscapeDataString(Color)}&Size={Uri.EscapeDataString(Size)}&Location={Uri.EscapeDataString(Location)}");
+                        var uri = new Uri($"http://warehouse-api.example:44290/api/GetDeletedLocations?Client={Uri.EscapeDataString(Client)}&Style={Uri.EscapeDataString(Style)}&Color={Uri.EscapeDataString(Color)}&Size={Uri.EscapeDataString(Size)}&Location={Uri.EscapeDataString(Location)}");
                       
                        
                         using (var client = new HttpClient())
                         {
-                            var task = await client.GetAsync(baseUri);
+                            var response = await client.GetAsync(uri);
 
-                            if (task.IsSuccessStatusCode)
+                            if (response.IsSuccessStatusCode)
                             {
                                 // A missing or malformed body makes DeserializeObject throw, which
                                 // lands in the catch; a literal "null" body yields null and the
                                 // grid shows no rows.
-                                List<DeletedInboundItem> items = JsonConvert.DeserializeObject<List<DeletedInboundItem>>(await task.Content.ReadAsStringAsync());
+                                List<DeletedInboundItem> items = JsonConvert.DeserializeObject<List<DeletedInboundItem>>(await response.Content.ReadAsStringAsync());
                                 dataGrid.ItemsSource = items;
                                 UserDialogs.Instance.HideLoading();
                                
@@ -126,16 +126,16 @@ namespace G3InboundAPP.Views
 
                         // Color is left out of the query entirely when blank, rather than sent as
                         // an empty value; the other four fields are always sent, even when empty.
-                        var baseUri = new Uri($"http://warehouse-api.example:44290/api/GetDeletedLocations?Client={Uri.EscapeDataString(Client)}&Style={Uri.EscapeDataString(Style)}&Size={Uri.EscapeDataString(Size)}&Location={Uri.EscapeDataString(Location)}");
+                        var uri = new Uri($"http://warehouse-api.example:44290/api/GetDeletedLocations?Client={Uri.EscapeDataString(Client)}&Style={Uri.EscapeDataString(Style)}&Size={Uri.EscapeDataString(Size)}&Location={Uri.EscapeDataString(Location)}");
 
 
                         using (var client = new HttpClient())
                         {
-                            var task = await client.GetAsync(baseUri);
+                            var response = await client.GetAsync(uri);
 
-                            if (task.IsSuccessStatusCode)
+                            if (response.IsSuccessStatusCode)
                             {
-                                List<DeletedInboundItem> items = JsonConvert.DeserializeObject<List<DeletedInboundItem>>(await task.Content.ReadAsStringAsync());
+                                List<DeletedInboundItem> items = JsonConvert.DeserializeObject<List<DeletedInboundItem>>(await response.Content.ReadAsStringAsync());
                                 dataGrid.ItemsSource = items;
                                 UserDialogs.Instance.HideLoading();
 

@@ -66,12 +66,12 @@ namespace G3InboundAPP.Views
                     // before anything is sent, which the catch below shows as an alert.
                     int scannedCartons = Convert.ToInt32(txtCartonId.Text);
                     UserDialogs.Instance.ShowLoading("Processing");
-                    var response = new Uri($"http://inbound-server.example:44290/api/LTUpdateBOLbyWMS?IdOutboundWSH=" + Global.IdOutboundWSH + "&ScannedCarton=" + txtCartonId.Text);
+                    var uri = new Uri($"http://inbound-server.example:44290/api/LTUpdateBOLbyWMS?IdOutboundWSH=" + Global.IdOutboundWSH + "&ScannedCarton=" + txtCartonId.Text);
                     var httpClient = new HttpClient();
-                    HttpResponseMessage response2 = await httpClient.GetAsync(response);
-                    if (response2.IsSuccessStatusCode == true)
+                    HttpResponseMessage response = await httpClient.GetAsync(uri);
+                    if (response.IsSuccessStatusCode == true)
                     {
-                        var result = await response2.Content.ReadAsStringAsync();
+                        var result = await response.Content.ReadAsStringAsync();
                         // Braces, quotes and brackets are stripped so the body can be matched by
                         // substring; a body without "OK" is a failure.
                         var clean = result.Replace("{", "").Replace("}", "").Replace("\"", "").Replace("[", "").Replace("]", "");
@@ -118,10 +118,10 @@ namespace G3InboundAPP.Views
                     }
                 }
             }
-            catch (Exception ECEx)
+            catch (Exception ex)
             {
                 UserDialogs.Instance.HideLoading();
-                await DisplayAlert("ERROR", ECEx.Message, "OK");
+                await DisplayAlert("ERROR", ex.Message, "OK");
 
             }
         }

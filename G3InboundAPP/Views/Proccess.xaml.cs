@@ -101,10 +101,10 @@ namespace G3InboundAPP.Views
                Application.Current.MainPage = new Views.Load();
             }
          }
-         catch (Exception ab)
+         catch (Exception ex)
          {
             Acr.UserDialogs.UserDialogs.Instance.HideLoading();
-            await DisplayAlert("ERROR", ab.Message, "OK");
+            await DisplayAlert("ERROR", ex.Message, "OK");
          }
 
       }

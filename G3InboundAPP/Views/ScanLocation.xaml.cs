@@ -43,14 +43,14 @@ namespace G3InboundAPP.Views
                 Global.list = JsonConvert.DeserializeObject<List<LoadModel>>(read);
                 // The last saved entry is taken as the current item, so its values repopulate the
                 // globals.
-                var page = Global.list.Select(q => q).LastOrDefault();
-                if (page != null)
+                var item = Global.list.LastOrDefault();
+                if (item != null)
                 {
-                    Global.Upc = page.UPC;
-                    Global.Style = page.Style;
-                    Global.Color = page.Color;
-                    Global.Size = page.Size;
-                    Global.CartonsQTY = Convert.ToString(page.Units);
+                    Global.Upc = item.UPC;
+                    Global.Style = item.Style;
+                    Global.Color = item.Color;
+                    Global.Size = item.Size;
+                    Global.CartonsQTY = Convert.ToString(item.Units);
                 }
 
                 // "yes" keeps this page open to scan a location, while "no" goes to the process

@@ -11,7 +11,7 @@ namespace G3InboundAPP.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ScanUPC : ContentPage
     {
-        async void txtCartonId_Completed(object sender, EventArgs e)
+        async void txtUPC_Completed(object sender, EventArgs e)
         {
             // Null text, or anything other than exactly 12 characters, is ignored without a
             // message.
@@ -25,9 +25,8 @@ namespace G3InboundAPP.Views
                         // Every path below must call HideLoading, or the overlay stays on screen.
                         Acr.UserDialogs.UserDialogs.Instance.ShowLoading("Processing");
                         string url = "http://remote.inbound.example:44290/api/GetUPCData?UPC=" + txtUPC.Text;
-                        Uri Method = new Uri(url);
                         HttpClient httpClient = new HttpClient();
-                        HttpResponseMessage response = await httpClient.GetAsync(Method);
+                        HttpResponseMessage response = await httpClient.GetAsync(new Uri(url));
                         if (response.IsSuccessStatusCode)
                         {
                             var result = await response.Content.ReadAsStringAsync();
@@ -35,24 +34,24 @@ namespace G3InboundAPP.Views
                             // comma list, e.g. ["A1","RED","M"] becomes A1,RED,M. Field values
                             // must not contain commas or these characters, or the split positions
                             // shift.
-                            string Result = result.Replace("{", "").Replace("}", "").Replace("\"", "").Replace("[", "").Replace("]", "");
+                            string clean = result.Replace("{", "").Replace("}", "").Replace("\"", "").Replace("[", "").Replace("]", "");
 
-                            if (!Result.Contains("FAIL"))
+                            if (!clean.Contains("FAIL"))
                             {
                                 // The global values are all set before the page switch.
                                 Globales.Global.Upc = txtUPC.Text;
                                 // Positions 0, 1 and 2 are style, colour and size; a reply with
                                 // fewer than three fields throws here and is caught below.
-                                Globales.Global.Style = Result.Split(',')[0];
-                                Globales.Global.Color = Result.Split(',')[1];
-                                Globales.Global.Size = Result.Split(',')[2];
+                                Globales.Global.Style = clean.Split(',')[0];
+                                Globales.Global.Color = clean.Split(',')[1];
+                                Globales.Global.Size = clean.Split(',')[2];
                                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                                 // Replacing MainPage instead of pushing leaves no back stack to
                                 // return to this page.
                                 Application.Current.MainPage = new ScanCostumer();
                             }
 
-                            if (Result.Contains("FAIL"))
+                            if (clean.Contains("FAIL"))
                             {
                                 txtUPC.Text = "";
                                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
