@@ -131,7 +131,7 @@ namespace G3InboundAPP.Views
 
                                 // On an empty list, the first entry is added without the duplicate
                                 // check.
-                                if (Global.list.Select(q => q).ToList().Count == 0)
+                                if (Global.list.Count == 0)
                                 {
                                     Global.list.Add(new Models.LoadModel
                                     {
@@ -157,8 +157,7 @@ namespace G3InboundAPP.Views
                                     // The whole list is written again as JSON under the "Load"
                                     // preference key, so the saved copy always holds every entry,
                                     // not just the latest one.
-                                    string newLoadSerializer = JsonConvert.SerializeObject(Global.list);
-                                    Preferences.Set("Load", newLoadSerializer);
+                                    Preferences.Set("Load", JsonConvert.SerializeObject(Global.list));
 
                                     // Setting MainPage replaces the root page instead of pushing
                                     // one, so there is no back stack to return to this screen.
@@ -197,8 +196,7 @@ namespace G3InboundAPP.Views
                                             RegisterHour = System.DateTime.Now.ToString("HH:mm")
                                         });
 
-                                        string newLoadSerializer = JsonConvert.SerializeObject(Global.list);
-                                        Preferences.Set("Load", newLoadSerializer);
+                                        Preferences.Set("Load", JsonConvert.SerializeObject(Global.list));
 
                                         App.Current.MainPage = new Proccess();
                                     }
@@ -311,8 +309,7 @@ namespace G3InboundAPP.Views
 
                 // The list is saved before the per-item globals are cleared, so the new entry is
                 // kept.
-                string newLoadSerializer = JsonConvert.SerializeObject(Global.list);
-                Preferences.Set("Load", newLoadSerializer);
+                Preferences.Set("Load", JsonConvert.SerializeObject(Global.list));
 
                 // Only the item-level values are cleared. Load, door, trailer and location are
                 // kept for the next scan on the same load.
@@ -344,8 +341,7 @@ namespace G3InboundAPP.Views
 
                     // On "yes", the process is ended rather than navigating back. Global values
                     // that were never saved to preferences are lost.
-                    var thisProcess = System.Diagnostics.Process.GetCurrentProcess();
-                    thisProcess.Kill();
+                    System.Diagnostics.Process.GetCurrentProcess().Kill();
                 }
 
             });

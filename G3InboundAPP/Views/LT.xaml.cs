@@ -70,12 +70,9 @@ namespace G3InboundAPP.Views
                     string urlWithParams = url;
                     foreach (var param in queryParams)
                     {
-                        string key = param.Key;
-                        string value = param.Value;
-
                         // Each value is escaped; a trailing '&' is added after each pair and
                         // trimmed once the loop ends.
-                        urlWithParams += $"{key}={Uri.EscapeDataString(value)}&";
+                        urlWithParams += $"{param.Key}={Uri.EscapeDataString(param.Value)}&";
                     }
 
                     // Quitar el último caracter '&'
