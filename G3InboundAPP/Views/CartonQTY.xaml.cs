@@ -334,8 +334,8 @@ namespace G3InboundAPP.Views
         {
             Device.BeginInvokeOnMainThread(async () =>
             {
-                var isConfirmSent = await Application.Current.MainPage.DisplayAlert("Alert", "Are you sure you want to exit this page", "yes", "no");
-                if (isConfirmSent)
+                var answer = await Application.Current.MainPage.DisplayAlert("Alert", "Are you sure you want to exit this page", "yes", "no");
+                if (answer)
                 {
                     base.OnBackButtonPressed();
 
